@@ -19,6 +19,7 @@ public class ChallengeStatePanel : MonoBehaviour {
 	private void Start() {
 		CoinsText.text = DataManager.Instance.Gold.ToString();
 		StartSecond = Time.time;
+		StartCoroutine(TimeCount(0));
 	}
 
 	/// <summary>

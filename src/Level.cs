@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The root of one mission level under LevelManager.
+/// </summary>
+public class Level : MonoBehaviour {
+}
