@@ -86,6 +86,7 @@ public class MapTests {
 		Assert.Same(manager, LevelManager.Instance);
 
 		Scenes.Map(1, 49);
+		manager = LevelManager.Instance;
 		Program.Do("show ChallengeWinPanel");
 		Assert.Contains("Fail Level Next!", Scenes.Log("ChallengeWinPanel.OnNextLevelClick"));
 		DataManager.Instance.LastSelectLevel = 0;
