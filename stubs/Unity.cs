@@ -90,7 +90,7 @@ namespace UnityEngine {
 			c.gameObject = this;
 			components.Add(c);
 			var b = c as MonoBehaviour;
-			if (b != null && activeInHierarchy && !EngineLoop.loading) b.Enable();
+			if (b != null && activeInHierarchy) b.Enable();
 			return c;
 		}
 
@@ -181,8 +181,9 @@ namespace UnityEngine {
 			EngineLoop.routines.RemoveAll(r => r.owner == this);
 		}
 
+		/// <summary>Held while a scene loads, until its builder has set every field.</summary>
 		internal void Enable() {
-			if (enabled) return;
+			if (enabled || EngineLoop.loading) return;
 			enabled = true;
 			if (!awoken) {
 				awoken = true;
@@ -293,7 +294,6 @@ namespace UnityEngine {
 		}
 
 		internal static void Wake(GameObject go) {
-			if (loading) return;
 			foreach (var g in go.transform.Tree()) {
 				foreach (var b in g.components.OfType<MonoBehaviour>().ToList()) {
 					if (g.activeInHierarchy) b.Enable();
