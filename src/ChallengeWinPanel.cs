@@ -46,21 +46,20 @@ public class ChallengeWinPanel : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// LastSelectLevel is written before the lock check, so it keeps the next index even when no
-	/// reload happens.
+	/// LastSelectLevel moves to the next index only when that level is unlocked and reloaded.
 	/// </summary>
 	public void OnNextLevelClick() {
 		var currLevel = DataManager.Instance.LastSelectLevel;
 		var totalLevel = DataManager.Instance.TotalLevel;
 		if (currLevel + 1 < totalLevel) {
 			var nextLevel = currLevel + 1;
-			DataManager.Instance.LastSelectLevel = nextLevel;
 
 			var lockState = DataManager.Instance.GetLevelLockState(nextLevel);
 			if (lockState) {
 				Debug.LogError("Fail Level Next!");
 			}
 			else {
+				DataManager.Instance.LastSelectLevel = nextLevel;
 				// Reloading the scene makes LevelManager build the level stored in
 				// LastSelectLevel.
 				SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);

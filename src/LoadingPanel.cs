@@ -36,7 +36,7 @@ public class LoadingPanel : MonoBehaviour
         LoadingSlider.value = CurrSlider;
         txtSlider.text = string.Format("{0:F0}%", Mathf.Clamp01(CurrSlider) * 100);
     
-        if (CurrSlider >= 1.0f)
+        if (CurrSlider >= 1.0f && !OperaSync.allowSceneActivation)
         {
             GameAdsManager.LoadGame();
             OperaSync.allowSceneActivation = true;

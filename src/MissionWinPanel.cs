@@ -60,9 +60,6 @@ public class MissionWinPanel : MonoBehaviour {
         if (selectLevel + 1 < totalLevel)
         {
             int nextLevel = selectLevel + 1;
-            // Written before the lock check, so it stays advanced even when the next level is
-            // locked.
-            DataManager.Instance.LastSelectLevel = nextLevel;
             bool isLocked = DataManager.Instance.GetLevelLockState(nextLevel);
             if (isLocked)
             {
@@ -70,6 +67,7 @@ public class MissionWinPanel : MonoBehaviour {
             }
             else
             {
+                DataManager.Instance.LastSelectLevel = nextLevel;
                 // Reloads the current scene by build index rather than loading another one.
                 SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
             }
