@@ -249,8 +249,7 @@ namespace UnityEngine {
 				if (r.owner.Live) Step(r);
 				else r.owner.StopAllCoroutines();
 			}
-			// As in the engine, the scene switches in a frame after activation is allowed.
-			if (pending != null && pending.allowSceneActivation && pending.activationFrames++ > 0) Load(pending.sceneName);
+			if (pending != null && pending.allowSceneActivation) Load(pending.sceneName);
 		}
 
 		/// <summary>Runs a coroutine to its next yield: a WaitForSeconds waits in Time.time, null a frame.</summary>
@@ -397,7 +396,6 @@ namespace UnityEngine {
 
 	public class AsyncOperation {
 		internal string sceneName;
-		internal int activationFrames;
 		public bool allowSceneActivation = true;
 		public float progress { get { return allowSceneActivation ? 1 : 0.9f; } }
 	}

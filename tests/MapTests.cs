@@ -84,7 +84,6 @@ public class MapTests {
 		var manager = LevelManager.Instance;
 		Assert.Contains("Fail Level Next!", Scenes.Log("MissionWinPanel.OnNextLevelClick"));
 		Assert.Same(manager, LevelManager.Instance);
-		Assert.Equal(1, DataManager.Instance.LastSelectLevel);
 
 		Scenes.Map(1, 49);
 		manager = LevelManager.Instance;

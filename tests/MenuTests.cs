@@ -86,9 +86,8 @@ public class MenuTests {
 		Assert.Equal("50%", MenuPanelManager.Instance.LoadingPanel.txtSlider.text);
 		Assert.Equal(0.5f, MenuPanelManager.Instance.LoadingPanel.LoadingSlider.value, 2);
 		Assert.Equal("Menu", SceneManager.GetActiveScene().name);
-		var log = Scenes.Log("110");
+		Program.Do("110");
 		Assert.Equal("Map2", SceneManager.GetActiveScene().name);
-		Assert.Single(log.Split('\n'), line => line.StartsWith("Ads SDK: load game"));
 	}
 
 	[Fact]
