@@ -16,9 +16,9 @@ public class AdsStart : MonoBehaviour
     {
         GameAdsManager.RateGame();
     }
-    public void OnGameClick(string packegName)
+    public void OnGameClick(string packageName)
     {
-        GameAdsManager.OpenDownload(packegName);
+        GameAdsManager.OpenDownload(packageName);
     }
     public void OnClickShare()
     {
