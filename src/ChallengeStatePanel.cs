@@ -27,7 +27,7 @@ public class ChallengeStatePanel : MonoBehaviour {
 	/// </summary>
 	public void UpdateHP(float curr, float max) {
 		curr = Mathf.Clamp(curr, 0, max);
-		HpText.text = string.Format("{0:} / {1}", (int) curr, (int) max);
+		HpText.text = string.Format("{0} / {1}", (int) curr, (int) max);
 		HpImage.fillAmount = curr / max;
 	}
 
